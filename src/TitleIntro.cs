@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class TitleIntro : MonoBehaviour
+{
+    public GameObject tuto;
+
+    void Start()
+    {
+        // Registers itself with the level manager before possibly hiding, so the manager still
+        // gets the reference on return visits.
+        Singleton<LevelManager>.instance.title = this;
+        if (Singleton<LevelManager>.instance.hasFlashscreenPassed)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void FirstTimePassed()
+    {
+        // The title tutorial dialogue opens only until titleTutoDone is set by the dialogue
+        // manager.
+        if(!Singleton<ProfilManager>.instance.titleTutoDone)
+        {
+            tuto.SetActive(true);
+            Singleton<Tuto>.instance.StartDialogue();
+        }
+        Singleton<LevelManager>.instance.hasFlashscreenPassed = true;
+    }
+}

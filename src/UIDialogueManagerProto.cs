@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class UIDialogueManagerProto : MonoBehaviour
+{
+	public UIDialogueProto module;
+	private Scene scene;
+    public static UIDialogueManagerProto instance;
+	public int dialogueInstance;
+
+	private void Awake()
+	{
+		// A duplicate is destroyed but still takes over instance below, so the newest object is
+		// the one referenced.
+		if (instance != null && instance != this)
+		{
+			Destroy(gameObject);
+		}
+		instance = this;
+		// Starts hidden; StartDialogue reactivates it.
+		gameObject.SetActive(false);
+		// The scene is captured once at Awake, so DesactivateDialogue branches on the scene this
+		// object woke in.
+		scene = SceneManager.GetActiveScene();
+    }
+
+	void Start()
+	{
+    }
+
+	void Update()
+	{
+		if (module.isOpen)
+		{
+			module.UpdateModule();
+		}
+	}
+
+	public void StartDialogue(DialogueCharacterData dialogueData)
+    {
+        gameObject.SetActive(true);
+        module.gameObject.SetActive(true);
+        module.SetDialogueCharacterData(dialogueData);
+		module.Init();
+    }
+
+	public void DesactivateDialogue()
+	{
+		module.gameObject.SetActive(false);
+		string sceneName = scene.name;
+		if (sceneName == "TitleScreen")
+		{
+			Singleton<Tuto>.instance.CloseDialogue();
+			// Finishing the first title dialogue marks it done and loads the game scene for the
+			// tutorial battle.
+			if (!Singleton<ProfilManager>.instance.titleTutoDone && dialogueInstance == 1)
+			{
+				Singleton<ProfilManager>.instance.titleTutoDone = true;
+				Singleton<LevelManager>.instance.isTuto = true;
+                SceneManager.LoadScene("GameScene");
+			}
+			// titleTutoDone is already true here only when the shop step runs, so instance 2 is
+			// never handled in the same call as instance 1.
+			if (Singleton<ProfilManager>.instance.titleTutoDone && !Singleton<ProfilManager>.instance.shopTutoDone && dialogueInstance == 2)
+			{
+				Singleton<ProfilManager>.instance.shopTutoDone = true;
+			}
+		}
+		if (sceneName == "GameScene")
+		{
+			// Instances 3 to 6 are game-scene steps, each run once and then flagged in the
+			// profile.
+			if(!Singleton<ProfilManager>.instance.gameTutoDone && dialogueInstance == 3)
+			{
+				GameManager.Instance.CloseDialogue();
+				Singleton<ProfilManager>.instance.gameTutoDone = true;
+			}
+			if (!Singleton<ProfilManager>.instance.blackWMessageDone && dialogueInstance == 4)
+            {
+				GameManager.Instance.CloseBW();
+				Singleton<ProfilManager>.instance.blackWMessageDone = true;
+			}
+			if (!Singleton<ProfilManager>.instance.threeCardsMessageDone && dialogueInstance == 5)
+			{
+				GameManager.Instance.CloseBW();
+				Singleton<ProfilManager>.instance.threeCardsMessageDone = true;
+			}
+			if (!Singleton<ProfilManager>.instance.fourCardsMessageDone && dialogueInstance == 6)
+			{
+				GameManager.Instance.CloseBW();
+				Singleton<ProfilManager>.instance.fourCardsMessageDone = true;
+			}
+		}
+	}
+}
