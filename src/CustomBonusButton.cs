@@ -5,7 +5,7 @@ public class CustomBonusButton : MonoBehaviour
     public Bonus bonusToUse;
 
     public InventoryManager inventory;
-    public InventoryShow show;
+    public InventoryManager show;
 
     // Start is called before the first frame update
     void Start()

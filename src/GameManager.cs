@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
 
     public bool CanStartTimer;
 
-    public InventoryShow spellSlot;
+    public InventoryManager spellSlot;
 
     public Transform targetAlly, lightningEffectPos;
     public Transform targetEnemy;

@@ -41,6 +41,7 @@ public class InventoryManager : MonoBehaviour
                     InventoryPanel.transform.GetChild(i).gameObject.name = Inventory.Instance.bonusList[i].name;
                     InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
                     InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().inventory = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().show = this;
                     InventoryPanel.transform.GetChild(i).transform.GetComponentInChildren<Text>().text = Inventory.Instance.bonusList[i].bonusCurrentStack.ToString();
                 }
             }
@@ -64,6 +65,7 @@ public class InventoryManager : MonoBehaviour
                     InventoryPanel.transform.GetChild(i).gameObject.name = Inventory.Instance.bonusList[i].name;
                     InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
                     InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().inventory = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().show = this;
                     InventoryPanel.transform.GetChild(i).transform.GetComponentInChildren<Text>().text = Inventory.Instance.bonusList[i].bonusCurrentStack.ToString();
                 }
             }

@@ -17,6 +17,6 @@ public class UICoinCurrency : MonoBehaviour
     void Update()
     {
         // Rewritten every frame, so the display follows coin changes without any event.
-        uiCur.text = Singleton<ProfilManager>.instance.coinsAmount.ToString();
+        uiCur.text = Inventory.Instance.coinCurrency.ToString();
     }
 }

@@ -16,7 +16,7 @@ public class UIGemCurrency : MonoBehaviour
 
     void Update()
     {
-        // Rewritten every frame from the profile gem amount.
-        uiCur.text = Singleton<ProfilManager>.instance.gemAmount.ToString();
+        // Rewritten every frame from the inventory gem amount.
+        uiCur.text = Inventory.Instance.gemCurrency.ToString();
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// End-of-level panel; each time it is enabled it shows win or loss coins and credits them to
-/// ProfilManager.instance.coinsAmount.
+/// Inventory.Instance.coinCurrency.
 /// </summary>
 public class WinScript : MonoBehaviour
 {
@@ -49,7 +49,7 @@ public class WinScript : MonoBehaviour
 
             // Loss still pays out, from coinAmountLoss indexed by currentLevel; the index must be
             // within that array.
-            coinTotalInt = ProfilManager.instance.coinsAmount + LevelManager.instance.coinAmountLoss[LevelManager.instance.currentLevel];
+            coinTotalInt = Inventory.Instance.coinCurrency + LevelManager.instance.coinAmountLoss[LevelManager.instance.currentLevel];
             coinTotal.text = coinTotalInt.ToString();
 
             coinWinInt = LevelManager.instance.coinAmountLoss[LevelManager.instance.currentLevel];
@@ -62,7 +62,7 @@ public class WinScript : MonoBehaviour
             nextButton.SetActive(true);
             imageBUtton.SetActive(false);
 
-            coinTotalInt = ProfilManager.instance.coinsAmount + LevelManager.instance.coinAmount[LevelManager.instance.currentLevel];
+            coinTotalInt = Inventory.Instance.coinCurrency + LevelManager.instance.coinAmount[LevelManager.instance.currentLevel];
             coinTotal.text = coinTotalInt.ToString();
 
             coinWinInt = LevelManager.instance.coinAmount[LevelManager.instance.currentLevel];
@@ -70,7 +70,7 @@ public class WinScript : MonoBehaviour
         }
         // The total is written here in one step, so the per-step transfer in TransMoney is not
         // needed to credit the coins.
-        ProfilManager.instance.coinsAmount = coinTotalInt;
+        Inventory.Instance.coinCurrency = coinTotalInt;
         
     }
 
@@ -88,7 +88,7 @@ public class WinScript : MonoBehaviour
             coinWin.text = coinWinInt.ToString();
         }
         yield return new WaitForEndOfFrame();
-        ProfilManager.instance.coinsAmount = coinTotalInt;
+        Inventory.Instance.coinCurrency = coinTotalInt;
     }
 
     public void Restart()

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The level map; remembers the level button picked last.
+/// </summary>
+public class MapScript : MonoBehaviour
+{
+    public CustomLevelButton selectedLevel;
+}
