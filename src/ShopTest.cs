@@ -101,6 +101,7 @@ public class ShopTest : MonoBehaviour
 
     public void ShowInfo()
     {
+        enoughMoney.GetComponent<Validate>().ItemToBuy = ItemtoBuy;
         enoughMoney.SetActive(true);
     }
 

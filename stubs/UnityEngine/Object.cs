@@ -154,6 +154,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         /// <summary>Itself first, then its active children, depth first.</summary>
         public T GetComponentInChildren<T>()
