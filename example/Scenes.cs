@@ -32,7 +32,7 @@ public static class Scenes
         titleTuto = Dialogue("Welcome, young mage.", "Pick a level on the map, then fight.");
         oldManLines = Dialogue("Each element beats one other.", "Come back when you need advice.");
         shopTuto = Dialogue("This is the shop.", "Bonuses help in a fight.", "Pay with the coins you win.");
-        gameTuto = Dialogue("Tap the card that beats the enemy card.", "Before the timer runs out, or lose a shield.");
+        gameTuto = Dialogue("Tap the card that beats the enemy card.", "Before the timer runs out, or lose a shield.", "The arrow shows the way.");
         blackAndWhite = Dialogue("Black and white: the colours are gone.");
         threeCards = Dialogue("Now you hold three cards.");
         fourCards = Dialogue("Now you hold four cards.");

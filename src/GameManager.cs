@@ -127,6 +127,7 @@ public class GameManager : MonoBehaviour
 
     private void Start()
     {
+        StartDialogue();
         // In an unfinished tutorial the first round is not spawned here; CloseDialogue starts it
         // once the dialogue ends.
         if(isTuto && !Singleton<ProfilManager>.instance.gameTutoDone)  return;

@@ -25,6 +25,18 @@ public abstract class Play
     protected static void Click(string name) => Player.Click(name);
     protected static void Wait(float seconds) => Player.Wait(seconds);
 
+    /// <summary>Buys from the bonus shop's slots with 100 coins.</summary>
+    protected static void BuyBonuses(params string[] slots)
+    {
+        Press("TitleScreen", "Shop");
+        Inventory.coinCurrency = 100;
+        foreach (var slot in slots)
+        {
+            Press(slot, "BuyBonus");
+            Press("BuyPanel", "BuyBonus");
+        }
+    }
+
     protected static void Load(string scene)
     {
         SceneManager.LoadScene(scene);

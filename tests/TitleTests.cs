@@ -119,13 +119,7 @@ public class TitleTests : Play
     [Fact]
     public void InventoryPanelsShowStacksAndEmptySlotsAndASlotSelectsItsBonus()
     {
-        Press("TitleScreen", "Shop");
-        Inventory.coinCurrency = 100;
-        for (int i = 0; i < 2; i++)
-        {
-            Press("BonusSlot0", "BuyBonus");
-            Press("BuyPanel", "BuyBonus");
-        }
+        BuyBonuses("BonusSlot0", "BonusSlot0");
         Assert.Equal(new[] { "2", "NONE", "NONE", "NONE" }, Stacks("InventoryPanel"));
         Assert.Equal(new[] { "2", "NONE", "NONE", "NONE" }, Stacks("SpellSlots"));
         Assert.Equal("TimeBoostIcon", SpriteOf("TimeBoost"));
