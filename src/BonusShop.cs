@@ -36,8 +36,8 @@ public class BonusShop : MonoBehaviour
 
     public void CanBuy()
     {
-        // Strictly greater: with 50 coins a 50-coin bonus opens notEnoughMoney.
-        if(Inventory.Instance.coinCurrency > bonusToBuy.currencyPrice)
+        // Coins equal to the price are enough: with 50 coins a 50-coin bonus opens enoughMoney.
+        if(Inventory.Instance.coinCurrency >= bonusToBuy.currencyPrice)
         {
             enoughMoney.GetComponent<Buy>().bonusToBuy = bonusToBuy;
             enoughMoney.SetActive(true);

@@ -159,9 +159,9 @@ public class GameManager : MonoBehaviour
             iInDialogue = true;
             CanStartTimer = false;
         }
-        // A level with both black and white rules and an unseen card-count message starts the
-        // later dialogue over the earlier one on the same TutoText.
-        if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 3 && !Singleton<ProfilManager>.instance.threeCardsMessageDone)
+        // A level with both black and white rules and an unseen card-count message shows the
+        // black and white one first; the card-count one waits for a later visit.
+        else if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 3 && !Singleton<ProfilManager>.instance.threeCardsMessageDone)
         {
             TutoText.SetActive(true);
             TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoThreeCards);
@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
             iInDialogue = true;
             CanStartTimer = false;
         }
-        if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 4 && !Singleton<ProfilManager>.instance.fourCardsMessageDone)
+        else if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 4 && !Singleton<ProfilManager>.instance.fourCardsMessageDone)
         {
             TutoText.SetActive(true);
             TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoFourCards);
@@ -219,9 +219,9 @@ public class GameManager : MonoBehaviour
             targetImage.Goblin();
         }
 
-        // A boost bought last round adds to the max time and is cleared further down, so it stacks
-        // onto TimerMaxValue for every later round.
-        TimerMaxValue += timeBoost;
+        // A boost bought last round adds to this level's max time for this round only; it is
+        // cleared further down.
+        TimerMaxValue = Singleton<LevelManager>.instance.timeMax[Singleton<LevelManager>.instance.currentLevel] + timeBoost;
         timer = 0;
         if (Inventory.Instance.bonusList.Count > 0)
         {
@@ -804,7 +804,8 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The timer only runs while CanStartTimer is set and stops at TimerMaxValue. Since the check
-    /// below is strict, a timer clamped exactly at the max never times out.
+    /// below is strict, a timer clamped exactly at the max never times out, and a stopped timer
+    /// (after game over) does not time out again.
     /// </summary>
     private void Update()
     {
@@ -818,12 +819,13 @@ public class GameManager : MonoBehaviour
 
 
         UiTimer.fillAmount = timer / TimerMaxValue;
-        if (timer > TimerMaxValue)
+        if (timer > TimerMaxValue && CanStartTimer)
         {
-            // A timeout costs a shield, unless shields are at zero or the boss life phase is
-            // running.
-            if(currentShield > 0 && !LifeUP){
-                UiLife[currentShield-1].GetComponent<ShielBehavior>().Explode();
+            // A timeout costs a shield, unless the boss life phase is running; at zero shields it
+            // drops below zero and the player is out, as after a lost round.
+            if(!LifeUP){
+                if(currentShield > 0)
+                    UiLife[currentShield-1].GetComponent<ShielBehavior>().Explode();
                 currentShield -= 1;
                 VFXManager.Instance.LaunchVFX(enemy.VFXPrefab, targetAlly, targetEnemy);
             }

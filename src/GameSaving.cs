@@ -25,7 +25,8 @@ public class GameSaving
         string filePath;
 
         filePath = Application.persistentDataPath + "/saveload.json";
-        // File.ReadAllText throws if no save has been written yet.
+        // No save written yet: the current values stay as they are.
+        if (!File.Exists(filePath)) return;
         string readFile = File.ReadAllText(filePath);
         GameSaving saveFile = JsonUtility.FromJson<GameSaving>(readFile);
         

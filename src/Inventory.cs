@@ -26,6 +26,10 @@ public class Inventory : MonoBehaviour
         {
             Instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 
     public Bonus GetBonus(string name)
@@ -47,7 +51,7 @@ public class Inventory : MonoBehaviour
     {
         if (bonus.showInInventory)
         {
-            if (bonusList.Count >= space)
+            if (bonusList.Count >= space && GetBonus(bonus.name) == null)
             {
                 Debug.Log("Not enough Room");
                 return;
@@ -135,6 +139,7 @@ public class Inventory : MonoBehaviour
 
     private void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this)
+            Instance = null;
     }
 }

@@ -14,8 +14,9 @@ public class ProjectileMover : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, goal, speed * Time.deltaTime);
         if (transform.position == goal)
         {
-            // A timeout has already taken its shield and dealt the next round, whose timer runs.
-            if (!GameManager.Instance.CanStartTimer)
+            // A timeout has already taken its shield and either dealt the next round, whose timer
+            // runs, or ended the fight.
+            if (!GameManager.Instance.CanStartTimer && !GameManager.Instance.loose)
             {
                 GameManager.Instance.ExplodeShield();
                 GameManager.Instance.MasterCheck();

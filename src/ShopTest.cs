@@ -26,12 +26,13 @@ public class ShopTest : MonoBehaviour
 
 
     /// <summary>
-    /// Every time the shop opens it redraws the coin offers, but Type is not reset here, so the
-    /// next SwitchShop follows whatever Type was left from before.
+    /// Every time the shop opens it redraws the coin offers and sets Type to match, so the next
+    /// SwitchShop goes to the gem view.
     /// </summary>
     private void OnEnable()
     {
         ShowCoin();
+        Type = ShopType.Coin;
     }
 
     private void ShowCoin()

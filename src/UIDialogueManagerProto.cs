@@ -10,11 +10,11 @@ public class UIDialogueManagerProto : MonoBehaviour
 
 	private void Awake()
 	{
-		// A duplicate is destroyed but still takes over instance below, so the newest object is
-		// the one referenced.
+		// A duplicate is destroyed and leaves instance to the first object.
 		if (instance != null && instance != this)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		instance = this;
 		// Starts hidden; StartDialogue reactivates it.

@@ -71,11 +71,11 @@ public class UIDialogueProto : MonoBehaviour
 		m_iCurrentDialogueIndex = 0;
 		m_iCurrentChoice = 0;
 		m_eState = EState.kIsDisplaying;
-		// Returns with m_bIsInDialogue already true, so UpdateModule still runs and DisplayText
-		// will fail on missing data.
+		// Without data there is no line to display, so the dialogue is left at once.
 		if (m_CurrentDialogueCharacter == null || m_CurrentDialogueCharacter.Dialogue.Count == 0)
         {
 			Debug.LogError("No DialogueCharacter or DialogueData assigned to DialogueManager");
+			m_bIsInDialogue = false;
 			return;
 		}
 		m_iCurrentDialogueIndex = m_CurrentDialogueCharacter.startIndex;

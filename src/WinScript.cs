@@ -124,12 +124,14 @@ public class WinScript : MonoBehaviour
 
     public void Home()
     {
-        if (GameManager.Instance.loose == false)
+        // After the last level (EndProto) there is no next level to unlock.
+        if (GameManager.Instance.loose == false && !LevelManager.instance.EndProto)
         {
-            // Unlike NextLevel, this sets lastLevelUnlocked unconditionally, so winning an earlier
-            // level from here can lower it.
+            // As in NextLevel, lastLevelUnlocked is only raised, so winning an earlier level from
+            // here never lowers it.
             LevelManager.instance.levelLocked[LevelManager.instance.currentLevel + 1] = false;
-            LevelManager.instance.lastLevelUnlocked = LevelManager.instance.currentLevel + 1;
+            if (LevelManager.instance.lastLevelUnlocked < LevelManager.instance.currentLevel + 1)
+                LevelManager.instance.lastLevelUnlocked = LevelManager.instance.currentLevel + 1;
 
         }
 

@@ -82,7 +82,7 @@ public class FightTests : Play
         Press("Level2", "Click");
         Press("TitleScreen", "Play");
         Wait(0.1f);
-        Assert.Equal("Now you hold three cards.", TextOf("DialogueText"));
+        Assert.Equal("Black and white: the colours are gone.", TextOf("DialogueText"));
         Assert.All(SpellCard.SpellDeck, card => Assert.EndsWith("BlackAndWhite", card.GetComponent<SpriteRenderer>().sprite.name));
         Wait(1f);
         Assert.Equal(0, Game.timer);
@@ -90,7 +90,7 @@ public class FightTests : Play
         Tap(Winner);
         Wait(1f);
         Assert.Equal(1, Game.currentCombos);
-        Assert.True(Profil.threeCardsMessageDone);
+        Assert.True(Profil.blackWMessageDone);
         Assert.True(Game.timer > 0);
     }
 
@@ -149,6 +149,12 @@ public class FightTests : Play
         Wait(1f);
         Assert.Equal(2, Game.currentShield);
         Assert.True(Game.CanStartTimer);
+
+        Game.currentShield = 0;
+        Wait(7.1f);
+        Assert.True(Shown("LooseScreen"));
+        Wait(1f);
+        Assert.Equal(-1, Game.currentShield);
     }
 
     [Fact]
@@ -240,6 +246,12 @@ public class FightTests : Play
         Press("EndScreen", "Close");
         Wait(0.1f);
         Assert.False(Shown("EndScreen"));
+
+        StartLevel(3);
+        Game.DeathBoss();
+        Press("WinLoosePanel", "Home");
+        Wait(0.04f);
+        Assert.Equal("TitleScreen", Scene);
     }
 
     [Fact]
@@ -295,6 +307,14 @@ public class FightTests : Play
         Wait(0.04f);
         Assert.Equal("TitleScreen", Scene);
         Assert.Equal("LevelUnlocked", SpriteOf("Level2"));
+
+        Press("Level0", "Click");
+        Press("TitleScreen", "Play");
+        CloseDialogue();
+        Game.currentCombos = 3;
+        PlayRound(true);
+        Press("WinLoosePanel", "Home");
+        Assert.Equal(2, Levels.lastLevelUnlocked);
     }
 
     [Fact]
@@ -304,6 +324,8 @@ public class FightTests : Play
         Inventory.gemCurrency = 7;
         Levels.levelLocked[1] = false;
         Bonus boost = Inventory.bonusList.Single();
+        GameSaving.LoadData();
+        Assert.Equal(70, Inventory.coinCurrency);
         GameSaving.SaveData();
         Assert.True(File.Exists(Path.Combine(Host.dataPath, "saveload.json")));
 

@@ -22,7 +22,7 @@ public class InventoryTests
     }
 
     [Fact]
-    public void AddStacksABonusAlreadyHeldAndRefusesPastTheSpace()
+    public void AddStacksABonusAlreadyHeldEvenWithTheSpaceFullAndRefusesANewOnePastIt()
     {
         Bonus boost = MakeBonus("TimeBoost"), test = MakeBonus("Test"), third = MakeBonus("Third");
         inventory.Add(boost);
@@ -32,7 +32,7 @@ public class InventoryTests
         inventory.Add(boost);
 
         Assert.Equal(new[] { boost, test }, inventory.bonusList);
-        Assert.Equal(2, boost.bonusCurrentStack);
+        Assert.Equal(3, boost.bonusCurrentStack);
         Assert.Equal(0, third.bonusCurrentStack);
     }
 

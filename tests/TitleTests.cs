@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -89,6 +90,10 @@ public class TitleTests : Play
         Press("GemTab", "Cick");
         Assert.True(Shown("TimeBoostGems"));
         Assert.Equal("3", TextOf("Count"));
+        Press("Shop", "CloseShop");
+        Press("TitleScreen", "Shop");
+        Press("GemTab", "Cick");
+        Assert.True(Shown("TimeBoostGems"));
 
         Press("TestGems", "Click");
         Assert.True(Shown("Validate"));
@@ -99,19 +104,19 @@ public class TitleTests : Play
     }
 
     [Fact]
-    public void BonusShopSellsOnlyForMoreCoinsThanThePrice()
+    public void BonusShopSellsWhenTheCoinsCoverThePrice()
     {
         Press("TitleScreen", "Shop");
         Assert.Equal("30", Find("BonusSlot0").GetComponentInChildren<Text>().text);
-        Inventory.coinCurrency = 30;
+        Inventory.coinCurrency = 29;
         Press("BonusSlot0", "BuyBonus");
         Assert.True(Shown("NotEnoughMoney"));
         Assert.False(Shown("BuyPanel"));
 
-        Inventory.coinCurrency = 31;
+        Inventory.coinCurrency = 30;
         Press("BonusSlot0", "BuyBonus");
         Press("BuyPanel", "BuyBonus");
-        Assert.Equal(1, Inventory.coinCurrency);
+        Assert.Equal(0, Inventory.coinCurrency);
         Assert.Equal("TimeBoost", Inventory.bonusList.Single().name);
         Assert.False(Shown("BuyPanel"));
     }
@@ -126,6 +131,12 @@ public class TitleTests : Play
 
         Press("TimeBoost", "PrepareToUseBonus");
         Assert.Equal("TimeBoost", Inventory.SelectedBonusList.Single().name);
+        Assert.Equal(new[] { "1", "NONE", "NONE", "NONE" }, Stacks("InventoryPanel"));
+
+        Load("GameScene");
+        Load("TitleScreen");
+        Assert.Single(Host.Objects(), o => o.GetComponent<Inventory>() != null);
+        Assert.Equal(40, Inventory.coinCurrency);
         Assert.Equal(new[] { "1", "NONE", "NONE", "NONE" }, Stacks("InventoryPanel"));
     }
 
