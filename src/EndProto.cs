@@ -10,7 +10,7 @@ public class EndProto : MonoBehaviour
 
     public void Close()
     {
-		Singleton<ProfilManager>.instance.endMessageDone = true;
+		ProfilManager.instance.endMessageDone = true;
         gameObject.SetActive(false);
     }
 	

@@ -110,19 +110,19 @@ public class GameManager : MonoBehaviour
         // The fight starts at full shields and on enemy 1.
         currentShield = ShieldMax;
         currentCombos = 1;
-        TimerMaxValue = Singleton<LevelManager>.instance.timeMax[Singleton<LevelManager>.instance.currentLevel];
-        if (Singleton<LevelManager>.instance.hasBoss[Singleton<LevelManager>.instance.currentLevel])
+        TimerMaxValue = LevelManager.instance.timeMax[LevelManager.instance.currentLevel];
+        if (LevelManager.instance.hasBoss[LevelManager.instance.currentLevel])
         {
-            BossShield = Singleton<LevelManager>.instance.bossShield[Singleton<LevelManager>.instance.currentLevel];
-            iBossLifeMax = Singleton<LevelManager>.instance.bossLifeMax[Singleton<LevelManager>.instance.currentLevel];
+            BossShield = LevelManager.instance.bossShield[LevelManager.instance.currentLevel];
+            iBossLifeMax = LevelManager.instance.bossLifeMax[LevelManager.instance.currentLevel];
             iBossLife = iBossLifeMax;
         }
         bonusNumCard = 0;
         UpdateUI();
 
-        if (Singleton<ProfilManager>.instance.currentLightningEffect != null)
-            Instantiate(Singleton<ProfilManager>.instance.currentLightningEffect, lightningEffectPos.position, Quaternion.identity);
-        isTuto = Singleton<LevelManager>.instance.isTuto;
+        if (ProfilManager.instance.currentLightningEffect != null)
+            Instantiate(ProfilManager.instance.currentLightningEffect, lightningEffectPos.position, Quaternion.identity);
+        isTuto = LevelManager.instance.isTuto;
     }
 
     private void Start()
@@ -130,7 +130,7 @@ public class GameManager : MonoBehaviour
         StartDialogue();
         // In an unfinished tutorial the first round is not spawned here; CloseDialogue starts it
         // once the dialogue ends.
-        if(isTuto && !Singleton<ProfilManager>.instance.gameTutoDone)  return;
+        if(isTuto && !ProfilManager.instance.gameTutoDone)  return;
         SetUp();
     }
 
@@ -147,32 +147,32 @@ public class GameManager : MonoBehaviour
         if (isTuto)
         {
             TutoText.SetActive(true);
-            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoGame);
+            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoGame);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 3;
         }
         
-        if (!isTuto && Singleton<LevelManager>.instance.levelRules[Singleton<LevelManager>.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite && !Singleton<ProfilManager>.instance.blackWMessageDone)
+        if (!isTuto && LevelManager.instance.levelRules[LevelManager.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite && !ProfilManager.instance.blackWMessageDone)
         {
             TutoText.SetActive(true);
-            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoBlackandWhite);
+            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoBlackandWhite);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 4;
             iInDialogue = true;
             CanStartTimer = false;
         }
         // A level with both black and white rules and an unseen card-count message shows the
         // black and white one first; the card-count one waits for a later visit.
-        else if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 3 && !Singleton<ProfilManager>.instance.threeCardsMessageDone)
+        else if (!isTuto && LevelManager.instance.cardByLevel[LevelManager.instance.currentLevel] == 3 && !ProfilManager.instance.threeCardsMessageDone)
         {
             TutoText.SetActive(true);
-            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoThreeCards);
+            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoThreeCards);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 5;
             iInDialogue = true;
             CanStartTimer = false;
         }
-        else if (!isTuto && Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel] == 4 && !Singleton<ProfilManager>.instance.fourCardsMessageDone)
+        else if (!isTuto && LevelManager.instance.cardByLevel[LevelManager.instance.currentLevel] == 4 && !ProfilManager.instance.fourCardsMessageDone)
         {
             TutoText.SetActive(true);
-            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(Singleton<TutoManager>.instance.tutoFourCards);
+            TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoFourCards);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 6;
             iInDialogue = true;
             CanStartTimer = false;
@@ -221,7 +221,7 @@ public class GameManager : MonoBehaviour
 
         // A boost bought last round adds to this level's max time for this round only; it is
         // cleared further down.
-        TimerMaxValue = Singleton<LevelManager>.instance.timeMax[Singleton<LevelManager>.instance.currentLevel] + timeBoost;
+        TimerMaxValue = LevelManager.instance.timeMax[LevelManager.instance.currentLevel] + timeBoost;
         timer = 0;
         if (Inventory.Instance.bonusList.Count > 0)
         {
@@ -252,7 +252,7 @@ public class GameManager : MonoBehaviour
         
         GameObject newObject = Instantiate(SpellList[random], enemySlot.position, Quaternion.identity);
         enemy = newObject.GetComponent<SpellCard>();
-        if (Singleton<LevelManager>.instance.levelRules[Singleton<LevelManager>.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite)
+        if (LevelManager.instance.levelRules[LevelManager.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite)
         {
             enemy.SwitchSprite(enemy.blackAndWhiteSprite);
         }
@@ -260,7 +260,7 @@ public class GameManager : MonoBehaviour
         enemy.DesactivateCollider();
         win = false;
 
-        StartCoroutine(SpawnCard(Singleton<LevelManager>.instance.cardByLevel[Singleton<LevelManager>.instance.currentLevel]));
+        StartCoroutine(SpawnCard(LevelManager.instance.cardByLevel[LevelManager.instance.currentLevel]));
 
         timeBoost = 0;
         HasUsedBonus = false;
@@ -356,7 +356,7 @@ public class GameManager : MonoBehaviour
                 // Slots and tutoArrow are indexed by hand size minus one, so each needs an entry
                 // for every card count a level can use.
                 GameObject card = Instantiate(SpellList[random], Slots[numCard-1].transforms[i].position, Quaternion.identity);
-                if (Singleton<LevelManager>.instance.levelRules[Singleton<LevelManager>.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite)
+                if (LevelManager.instance.levelRules[LevelManager.instance.currentLevel] == LevelManager.GameRules.BlackAndWhite)
                 {
                     card.GetComponent<SpellCard>().SwitchSprite(card.GetComponent<SpellCard>().blackAndWhiteSprite);
                 }
@@ -465,7 +465,7 @@ public class GameManager : MonoBehaviour
         locGB.gameObject.GetComponent<SpellCard>().DesactivateCollider();
         CanStartTimer = false;
         if(locGB.gameObject.GetComponent<SpellCard>().ElementSound != null)
-        Singleton<AudioManager>.instance.Elements(locGB.gameObject.GetComponent<SpellCard>().ElementSound);
+        AudioManager.instance.Elements(locGB.gameObject.GetComponent<SpellCard>().ElementSound);
         switch (enemy.spellType)
         {
             case SpellCard.SpellType.Fire:
@@ -623,15 +623,15 @@ public class GameManager : MonoBehaviour
     /// passes the total.
     /// </summary>
     void CheckBoss(){
-        if(currentCombos == Singleton<LevelManager>.instance.levels[Singleton<LevelManager>.instance.currentLevel] && Singleton<LevelManager>.instance.hasBoss[Singleton<LevelManager>.instance.currentLevel]){
+        if(currentCombos == LevelManager.instance.levels[LevelManager.instance.currentLevel] && LevelManager.instance.hasBoss[LevelManager.instance.currentLevel]){
             isBossFight = true;
             CleanUp(false);
         }
-        else if (currentCombos == Singleton<LevelManager>.instance.levels[Singleton<LevelManager>.instance.currentLevel]+1
-         && !Singleton<LevelManager>.instance.hasBoss[Singleton<LevelManager>.instance.currentLevel])
+        else if (currentCombos == LevelManager.instance.levels[LevelManager.instance.currentLevel]+1
+         && !LevelManager.instance.hasBoss[LevelManager.instance.currentLevel])
         {
             WinLooseScreen.SetActive(true);
-            Singleton<AudioManager>.instance.Win();
+            AudioManager.instance.Win();
             loose = false;
         }
         else{
@@ -666,7 +666,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void RestoreShield()
     {
-        BossShield = Singleton<LevelManager>.instance.bossShield[Singleton<LevelManager>.instance.currentLevel];
+        BossShield = LevelManager.instance.bossShield[LevelManager.instance.currentLevel];
         UpdateBossLife();
         bossLife.gameObject.SetActive(false);
         win = false;
@@ -678,16 +678,16 @@ public class GameManager : MonoBehaviour
         CanStartTimer = false;
         enemyDead.SetActive(true);
         // Clearing the last level sets EndProto, and this path does not set loose.
-        if (Singleton<LevelManager>.instance.currentLevel+1==Singleton<LevelManager>.instance.levelLocked.Count)
+        if (LevelManager.instance.currentLevel+1==LevelManager.instance.levelLocked.Count)
         {
-            Singleton<LevelManager>.instance.EndProto = true;
+            LevelManager.instance.EndProto = true;
             WinLooseScreen.SetActive(true);
-            Singleton<AudioManager>.instance.Win();
+            AudioManager.instance.Win();
         }
         else
         {
             WinLooseScreen.SetActive(true);
-            Singleton<AudioManager>.instance.Win();
+            AudioManager.instance.Win();
             loose = false;
         }
         
@@ -764,7 +764,7 @@ public class GameManager : MonoBehaviour
             CanStartTimer = false;
             loose = true;
             WinLooseScreen.SetActive(true);
-            Singleton<AudioManager>.instance.Loose();
+            AudioManager.instance.Loose();
         }
 
     }
@@ -776,7 +776,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void UpdateUI()
     {
-        UiCOmbos.text = "Enemy " + currentCombos.ToString() + "/" + Singleton<LevelManager>.instance.levels[Singleton<LevelManager>.instance.currentLevel].ToString();
+        UiCOmbos.text = "Enemy " + currentCombos.ToString() + "/" + LevelManager.instance.levels[LevelManager.instance.currentLevel].ToString();
         if (currentShield == 0)
         {
             for (int i = 0; i < UiLife.Count; i++)

@@ -35,7 +35,7 @@ public class GameSaving
 
         // These lists are assigned by reference, not copied, so later changes to the loaded save
         // object show up in the game state.
-        Singleton<LevelManager>.instance.levelLocked = saveFile.levelUnlocked;
+        LevelManager.instance.levelLocked = saveFile.levelUnlocked;
         Inventory.Instance.bonusList = saveFile.bonusBought;
         Inventory.Instance.SelectedBonusList = saveFile.bonusSelected;
     }
@@ -46,7 +46,7 @@ public class GameSaving
         saving.coinCurrency = Inventory.Instance.coinCurrency;
         saving.gemCurrency = Inventory.Instance.gemCurrency;
 
-        saving.levelUnlocked = Singleton<LevelManager>.instance.levelLocked;
+        saving.levelUnlocked = LevelManager.instance.levelLocked;
         saving.bonusBought = Inventory.Instance.bonusList;
         saving.bonusSelected = Inventory.Instance.SelectedBonusList;
 

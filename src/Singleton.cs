@@ -4,9 +4,9 @@ using UnityEngine;
 /// Holds one static instance per derived type; only persistent objects keep the first instance and
 /// survive scene loads.
 /// </summary>
-public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Instance>
+public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 {
-    public static Instance instance;
+    public static T instance;
     public bool isPersistant = false;
     public virtual void Awake()
     {
@@ -14,7 +14,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         {
             if (!instance)
             {
-                instance = this as Instance;
+                instance = this as T;
             }
             else
             {
@@ -28,7 +28,7 @@ public class Singleton<Instance> : MonoBehaviour where Instance : Singleton<Inst
         else
         {
             // Non-persistent copies overwrite the instance, so the last one to wake wins.
-            instance = this as Instance;
+            instance = this as T;
         }
     }
 

@@ -8,8 +8,8 @@ public class TitleIntro : MonoBehaviour
     {
         // Registers itself with the level manager before possibly hiding, so the manager still
         // gets the reference on return visits.
-        Singleton<LevelManager>.instance.title = this;
-        if (Singleton<LevelManager>.instance.hasFlashscreenPassed)
+        LevelManager.instance.title = this;
+        if (LevelManager.instance.hasFlashscreenPassed)
         {
             gameObject.SetActive(false);
         }
@@ -25,11 +25,11 @@ public class TitleIntro : MonoBehaviour
     {
         // The title tutorial dialogue opens only until titleTutoDone is set by the dialogue
         // manager.
-        if(!Singleton<ProfilManager>.instance.titleTutoDone)
+        if(!ProfilManager.instance.titleTutoDone)
         {
             tuto.SetActive(true);
-            Singleton<Tuto>.instance.StartDialogue();
+            Tuto.instance.StartDialogue();
         }
-        Singleton<LevelManager>.instance.hasFlashscreenPassed = true;
+        LevelManager.instance.hasFlashscreenPassed = true;
     }
 }

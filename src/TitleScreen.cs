@@ -26,7 +26,7 @@ public class TitleScreen : MonoBehaviour
     public void Play()
     {
         // currentLevel must be a valid index into levelNames.
-        SceneManager.LoadScene(Singleton<LevelManager>.instance.levelNames[Singleton<LevelManager>.instance.currentLevel]);
+        SceneManager.LoadScene(LevelManager.instance.levelNames[LevelManager.instance.currentLevel]);
     }
 
     public void Shop()

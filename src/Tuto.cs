@@ -18,8 +18,8 @@ public class Tuto : Singleton<Tuto>
     /// </summary>
     void Start()
     {
-        Singleton<LevelManager>.instance.tuto = this;
-        if(Singleton<LevelManager>.instance.tutoDone)
+        LevelManager.instance.tuto = this;
+        if(LevelManager.instance.tutoDone)
         {
             oldMan.gameObject.SetActive(false);
         }
@@ -61,7 +61,7 @@ public class Tuto : Singleton<Tuto>
     void Update()
     {
         // Keeps reactivating the end screen every frame until endMessageDone is set.
-        if(Singleton<LevelManager>.instance.EndProto && !Singleton<ProfilManager>.instance.endMessageDone)
+        if(LevelManager.instance.EndProto && !ProfilManager.instance.endMessageDone)
         {
             EndScreen.SetActive(true);
         }
@@ -86,6 +86,6 @@ public class Tuto : Singleton<Tuto>
     {
         oldMan.gameObject.SetActive(false);
         // Any closing of the dialogue marks the tutorial done for the level manager.
-        Singleton<LevelManager>.instance.tutoDone = true;
+        LevelManager.instance.tutoDone = true;
     }
 }

@@ -50,45 +50,45 @@ public class UIDialogueManagerProto : MonoBehaviour
 		string sceneName = scene.name;
 		if (sceneName == "TitleScreen")
 		{
-			Singleton<Tuto>.instance.CloseDialogue();
+			Tuto.instance.CloseDialogue();
 			// Finishing the first title dialogue marks it done and loads the game scene for the
 			// tutorial battle.
-			if (!Singleton<ProfilManager>.instance.titleTutoDone && dialogueInstance == 1)
+			if (!ProfilManager.instance.titleTutoDone && dialogueInstance == 1)
 			{
-				Singleton<ProfilManager>.instance.titleTutoDone = true;
-				Singleton<LevelManager>.instance.isTuto = true;
+				ProfilManager.instance.titleTutoDone = true;
+				LevelManager.instance.isTuto = true;
                 SceneManager.LoadScene("GameScene");
 			}
 			// titleTutoDone is already true here only when the shop step runs, so instance 2 is
 			// never handled in the same call as instance 1.
-			if (Singleton<ProfilManager>.instance.titleTutoDone && !Singleton<ProfilManager>.instance.shopTutoDone && dialogueInstance == 2)
+			if (ProfilManager.instance.titleTutoDone && !ProfilManager.instance.shopTutoDone && dialogueInstance == 2)
 			{
-				Singleton<ProfilManager>.instance.shopTutoDone = true;
+				ProfilManager.instance.shopTutoDone = true;
 			}
 		}
 		if (sceneName == "GameScene")
 		{
 			// Instances 3 to 6 are game-scene steps, each run once and then flagged in the
 			// profile.
-			if(!Singleton<ProfilManager>.instance.gameTutoDone && dialogueInstance == 3)
+			if(!ProfilManager.instance.gameTutoDone && dialogueInstance == 3)
 			{
 				GameManager.Instance.CloseDialogue();
-				Singleton<ProfilManager>.instance.gameTutoDone = true;
+				ProfilManager.instance.gameTutoDone = true;
 			}
-			if (!Singleton<ProfilManager>.instance.blackWMessageDone && dialogueInstance == 4)
+			if (!ProfilManager.instance.blackWMessageDone && dialogueInstance == 4)
             {
 				GameManager.Instance.CloseBW();
-				Singleton<ProfilManager>.instance.blackWMessageDone = true;
+				ProfilManager.instance.blackWMessageDone = true;
 			}
-			if (!Singleton<ProfilManager>.instance.threeCardsMessageDone && dialogueInstance == 5)
+			if (!ProfilManager.instance.threeCardsMessageDone && dialogueInstance == 5)
 			{
 				GameManager.Instance.CloseBW();
-				Singleton<ProfilManager>.instance.threeCardsMessageDone = true;
+				ProfilManager.instance.threeCardsMessageDone = true;
 			}
-			if (!Singleton<ProfilManager>.instance.fourCardsMessageDone && dialogueInstance == 6)
+			if (!ProfilManager.instance.fourCardsMessageDone && dialogueInstance == 6)
 			{
 				GameManager.Instance.CloseBW();
-				Singleton<ProfilManager>.instance.fourCardsMessageDone = true;
+				ProfilManager.instance.fourCardsMessageDone = true;
 			}
 		}
 	}

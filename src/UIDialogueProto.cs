@@ -119,25 +119,25 @@ public class UIDialogueProto : MonoBehaviour
 	{
 		// The title tutorial overlays follow the line index: line 0 highlights the level, any
 		// later line the battle.
-		if (SceneManager.GetActiveScene().name == "TitleScreen" && !Singleton<ProfilManager>.instance.titleTutoDone)
+		if (SceneManager.GetActiveScene().name == "TitleScreen" && !ProfilManager.instance.titleTutoDone)
 		{
 			if(m_iCurrentDialogueIndex == 0)
             {
-				Singleton<Tuto>.instance.ActivateLevel();
+				Tuto.instance.ActivateLevel();
 			} else
             {
-				Singleton<Tuto>.instance.ActivateBattle();
+				Tuto.instance.ActivateBattle();
 			}
 		}
-		if (SceneManager.GetActiveScene().name == "TitleScreen" && Singleton<ProfilManager>.instance.titleTutoDone && !Singleton<ProfilManager>.instance.shopTutoDone)
+		if (SceneManager.GetActiveScene().name == "TitleScreen" && ProfilManager.instance.titleTutoDone && !ProfilManager.instance.shopTutoDone)
 		{
 			if (m_iCurrentDialogueIndex == 1)
 			{
-				Singleton<Tuto>.instance.ActivateShop();
+				Tuto.instance.ActivateShop();
 			}
 			else if(m_iCurrentDialogueIndex == 2)
 			{
-				Singleton<Tuto>.instance.ActivateCoins();
+				Tuto.instance.ActivateCoins();
 			}
 		}
 		if(SceneManager.GetActiveScene().name == "GameScene")
