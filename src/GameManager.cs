@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour
     /// Cards spawned for the current hand, distinct from SpellList, which holds the prefabs to
     /// spawn from.
     /// </summary>
-    List<SpellCard> SpelList;
+    List<SpellCard> handCards;
 
     public AnimationCurve currencyRte;
 
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
     public int iBossLifeMax;
     public bool LifeUP = false;
 
-    bool iInDialogue;
+    bool isInDialogue;
     
     #region Intern Func
 
@@ -140,7 +140,7 @@ public class GameManager : MonoBehaviour
     
     /// <summary>
     /// Shows at most one intro dialogue per rule the player has not seen yet. In the non-tutorial
-    /// branches the timer is held until CloseBW clears iInDialogue.
+    /// branches the timer is held until CloseBW clears isInDialogue.
     /// </summary>
     public void StartDialogue()
     {
@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour
             TutoText.SetActive(true);
             TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoBlackandWhite);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 4;
-            iInDialogue = true;
+            isInDialogue = true;
             CanStartTimer = false;
         }
         // A level with both black and white rules and an unseen card-count message shows the
@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour
             TutoText.SetActive(true);
             TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoThreeCards);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 5;
-            iInDialogue = true;
+            isInDialogue = true;
             CanStartTimer = false;
         }
         else if (!isTuto && LevelManager.instance.cardByLevel[LevelManager.instance.currentLevel] == 4 && !ProfilManager.instance.fourCardsMessageDone)
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour
             TutoText.SetActive(true);
             TutoText.GetComponent<UIDialogueManagerProto>().StartDialogue(TutoManager.instance.tutoFourCards);
             TutoText.GetComponent<UIDialogueManagerProto>().dialogueInstance = 6;
-            iInDialogue = true;
+            isInDialogue = true;
             CanStartTimer = false;
         }
     }
@@ -197,7 +197,7 @@ public class GameManager : MonoBehaviour
 
     public void CloseBW()
     {
-        iInDialogue = false;
+        isInDialogue = false;
         TutoText.SetActive(false);
         CanStartTimer = true;
     }
@@ -237,16 +237,14 @@ public class GameManager : MonoBehaviour
         }
 
 
-        // The int overload of Random.Range excludes its max, so this is already a valid index and
-        // RoundToInt changes nothing.
-        int random = Mathf.RoundToInt(Random.Range(0,SpellList.Count));
+        int random = Random.Range(0, SpellList.Count);
         // Rerolls until the enemy element differs from last round's. This loops forever if every
         // prefab in SpellList shares one element.
         if (OldEnemy != null)
         {
             while (OldEnemy.spellType == SpellList[random].GetComponent<SpellCard>().spellType)
             {
-                random = Mathf.RoundToInt(Random.Range(0, SpellList.Count));
+                random = Random.Range(0, SpellList.Count);
             }
         }
         
@@ -265,7 +263,7 @@ public class GameManager : MonoBehaviour
         timeBoost = 0;
         HasUsedBonus = false;
         // If a rule dialogue is open, CloseBW is what starts the timer.
-        if(!iInDialogue)
+        if(!isInDialogue)
         CanStartTimer = true;
     }
 
@@ -292,13 +290,13 @@ public class GameManager : MonoBehaviour
         bool isEnemyKillable = false;
         bool Retry = false;
         bool isUnique = true;
-        SpelList = new List<SpellCard>();
+        handCards = new List<SpellCard>();
         for (int i = 0; i < numCard; i++)
         {
             isUnique = true;
             // A duplicate of a card already dealt makes it retry the same slot by decrementing i.
             // This only ends if SpellList has at least numCard distinct elements.
-            int random = Mathf.RoundToInt(Random.Range(0, SpellList.Count));
+            int random = Random.Range(0, SpellList.Count);
             // These fixed indices assume SpellList is ordered so each one is the prefab that beats
             // the matching enemy element; for example, Fire maps to index 1, which must be the
             // Water prefab.
@@ -334,7 +332,7 @@ public class GameManager : MonoBehaviour
                 for (int c = 0; c < i; c++)
                 {
                     
-                    if (SpellList[random].GetComponent<SpellCard>().spellType == SpelList[c].spellType)
+                    if (SpellList[random].GetComponent<SpellCard>().spellType == handCards[c].spellType)
                     {
                         Retry = true;
                     }
@@ -360,7 +358,7 @@ public class GameManager : MonoBehaviour
                 {
                     card.GetComponent<SpellCard>().SwitchSprite(card.GetComponent<SpellCard>().blackAndWhiteSprite);
                 }
-                    SpelList.Add(card.GetComponent<SpellCard>());
+                    handCards.Add(card.GetComponent<SpellCard>());
                 switch (enemy.spellType)
                 {
                     case SpellCard.SpellType.Fire:

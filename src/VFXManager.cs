@@ -31,7 +31,7 @@ public class VFXManager : MonoBehaviour
         Vector3 targetVec = target.position - origin.position;
         // Converts radians to degrees, e.g. a target straight above gives atan2(1, 0) = π/2, which
         // becomes 90.
-        float angle = Mathf.Atan2(targetVec.y, targetVec.x) * 57.2957795131f;
+        float angle = Mathf.Atan2(targetVec.y, targetVec.x) * Mathf.Rad2Deg;
         // z of -1 places the effect in front of the cards along the camera axis.
         Vector3 position = new Vector3(origin.position.x, origin.position.y, -1f);
         // The target is written onto the prefab asset, so the spawned copy inherits it and later

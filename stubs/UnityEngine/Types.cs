@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static int RoundToInt(float f) => (int)Math.Round(f);
+        public const float Rad2Deg = 180f / MathF.PI;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
