@@ -22,9 +22,7 @@ public class GameSaving
 
     public static void LoadData()
     {
-        string filePath;
-
-        filePath = Application.persistentDataPath + "/saveload.json";
+        string filePath = Application.persistentDataPath + "/saveload.json";
         // No save written yet: the current values stay as they are.
         if (!File.Exists(filePath)) return;
         string readFile = File.ReadAllText(filePath);

@@ -39,9 +39,9 @@ public class InventoryManager : MonoBehaviour
                 {
                     InventoryPanel.transform.GetChild(i).gameObject.GetComponent<Image>().sprite = Inventory.Instance.bonusList[i].image;
                     InventoryPanel.transform.GetChild(i).gameObject.name = Inventory.Instance.bonusList[i].name;
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().inventory = this;
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().show = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().inventory = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().show = this;
                     InventoryPanel.transform.GetChild(i).transform.GetComponentInChildren<Text>().text = Inventory.Instance.bonusList[i].bonusCurrentStack.ToString();
                 }
             }
@@ -63,9 +63,9 @@ public class InventoryManager : MonoBehaviour
                 {
                     InventoryPanel.transform.GetChild(i).gameObject.GetComponent<Image>().sprite = Inventory.Instance.bonusList[i].image;
                     InventoryPanel.transform.GetChild(i).gameObject.name = Inventory.Instance.bonusList[i].name;
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().inventory = this;
-                    InventoryPanel.transform.GetChild(i).gameObject.gameObject.GetComponent<CustomBonusButton>().show = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().bonusToUse = Inventory.Instance.bonusList[i];
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().inventory = this;
+                    InventoryPanel.transform.GetChild(i).gameObject.GetComponent<CustomBonusButton>().show = this;
                     InventoryPanel.transform.GetChild(i).transform.GetComponentInChildren<Text>().text = Inventory.Instance.bonusList[i].bonusCurrentStack.ToString();
                 }
             }

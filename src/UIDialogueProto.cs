@@ -7,7 +7,7 @@ public class UIDialogueProto : MonoBehaviour
 	[Header("Logic part")]
 	public Text WholeAreaTF;
 	/// <summary>
-	/// Not read by the shown display code; each line appears in full at once.
+	/// Not read: each line appears in full at once.
 	/// </summary>
 	public float m_CharacterDisplayTime = 0.2f;
 	public UIDialogueManagerProto Manager;
@@ -109,7 +109,7 @@ public class UIDialogueProto : MonoBehaviour
 	{
 		var completeSentence = m_CurrentDialogueCharacter.Dialogue[m_iCurrentDialogueIndex].dialogueLine;
 
-		WholeAreaTF.text = completeSentence.ToString();
+		WholeAreaTF.text = completeSentence;
 
 		// After a line is shown, the next click moves to the following line.
 		m_eState = EState.kWaitingForInput;
@@ -158,7 +158,7 @@ public class UIDialogueProto : MonoBehaviour
 			switch (m_eState)
             {
 				case EState.kIsDisplaying:
-					// Set but never read by the shown code.
+					// Set but never read.
 					m_bShouldFinishSentence = true;
 					break;
 				case EState.kWaitingForInput:
